@@ -1,0 +1,63 @@
+using UnityEngine;
+
+
+
+
+public class CheckTrigger : MonoBehaviour {
+
+
+
+    public bool IsVehicleReached;
+
+    void OnTriggerEnter(Collider other)
+
+    {
+
+        if (other.CompareTag("Bike"))
+
+        {
+
+            IsVehicleReached = true;
+
+            print("Bike");
+
+        }
+
+        else if (other.CompareTag("Vehicle"))
+
+        {
+
+
+
+            IsVehicleReached = true;
+
+
+
+        }
+
+
+
+
+
+    }
+
+
+
+
+
+    void OnTriggerExit(Collider other)
+
+    {
+
+        // Any collider leaving clears the flag, including ones that never set it.
+        IsVehicleReached = false;
+
+
+
+    }
+
+
+
+
+
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Starts an async scene load and mirrors its progress on a fill bar, destroying itself when done.
+/// </summary>
+public class Loading : MonoBehaviour
+{
+    public Image bar;
+    public string SceneName = string.Empty;
+    AsyncOperation async;
+    bool isAdd;
+
+    // Use this for initialization
+    void Start()
+    {
+        // An empty SceneName from the inspector is passed straight to the loader.
+        levelName(SceneName);
+    }
+
+    public void levelName(string levelName)
+    {
+        SceneName = levelName;
+        async = Application.LoadLevelAsync(levelName);
+    }
+
+    public void levelName(int levelNo)
+    {
+        async = Application.LoadLevelAsync(levelNo);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Unity's progress stops at 0.9 until activation, so the bar never fills while the old
+        // scene is still shown.
+        bar.fillAmount = async.progress;
+
+        if (async.progress > 0.5f && !isAdd)
+        {
+
+            isAdd = true;
+        }
+
+
+        if (async.isDone)
+        {
+            Destroy(gameObject);
+        }
+    }
+}
