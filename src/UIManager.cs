@@ -222,9 +222,7 @@ public class UIManager : MonoBehaviour
         if (istasktimerStart && Constants.GetTotalCash() > 10)
         {
             localtasktimer = 0;
-            // The amount is passed as -10, so what this does to the balance depends on how
-            // ConsumeTotalCash treats a negative value.
-            Constants.ConsumeTotalCash(-10);
+            Constants.ConsumeTotalCash(10);
         }
         else
         {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// Vehicle and paint selection screen; Counter indexes vehicleList, vehicleBodyList, StatsList and
@@ -445,5 +446,6 @@ public class VehicleSelection : MonoBehaviour
 
     void IsVideoAdsAvailable()
     {
+        video_Via = Advertisement.IsReady() ? AdsType.unityAds : AdsType.nul;
     }
 }
