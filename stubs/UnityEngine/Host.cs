@@ -205,8 +205,7 @@ namespace UnityEngine
             var key = (script.GetType(), message);
             if (!methods.TryGetValue(key, out MethodInfo method))
             {
-                methods[key] = method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) ??
-                    script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == message);
+                methods[key] = method = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == message);
             }
             try
             {
@@ -306,7 +305,7 @@ namespace UnityEngine
             {
                 for (Type type = pair.Key.GetType(); type != typeof(Object); type = type.BaseType)
                 {
-                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsNotSerialized))
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsDefined(typeof(NonSerializedAttribute))))
                     {
                         object value = field.GetValue(pair.Key);
                         field.SetValue(pair.Value, value is Object o && map.TryGetValue(o, out Object copy) ? copy : value);
