@@ -78,8 +78,8 @@ namespace UnityEngine
             routines.Clear();
             foreach (AsyncOperation op in loads)
             {
-                op.isDone = op.scene >= 0;
-                op.progress = op.isDone ? 1f : op.progress;
+                op.isDone = true;
+                op.progress = 1f;
             }
             loads.Clear();
             Application.loadedLevel = index;
