@@ -49,8 +49,10 @@ public class CheckTrigger : MonoBehaviour {
 
     {
 
-        // Any collider leaving clears the flag, including ones that never set it.
-        IsVehicleReached = false;
+        if (other.CompareTag("Bike") || other.CompareTag("Vehicle"))
+        {
+            IsVehicleReached = false;
+        }
 
 
 

@@ -226,11 +226,14 @@ public class LevelManager : MonoBehaviour
 
 		//Destroying Objects
 		print ("Game Over");
-		// Throws if no LevelPoints child exists, since lp is dereferenced without a check.
-		LevelPoints lp = GetComponentInChildren<LevelPoints> ();
+		// Throws if no LevelPoints child exists, since lp is dereferenced without a check. An
+		// earlier failure has hidden it, so inactive children are searched too.
+		LevelPoints lp = GetComponentInChildren<LevelPoints> (true);
 		if (lp.points != null ) {
-			// sC is used here without the null check the rest of the method applies.
-			sC.GetComponent<AudioSource> ().Stop ();
+			if (sC != null)
+			{
+				sC.GetComponent<AudioSource> ().Stop ();
+			}
 			for (int i = 0; i <= lp.points.Length -1 ; i++) {
 				if(lp.points[i].activeSelf == true)
 				{
@@ -375,8 +378,8 @@ public class LevelManager : MonoBehaviour
             || (levelObjNo == 8 && GangsterKillCounter == 6 && !rampageComplete)
             || (levelObjNo == 9 && GangsterKillCounter == 4 && !rampageComplete))
         {
-            SettingLevelCompeleteUI();
             ref_DriveVehicle.IsReached = true;
+            SettingLevelCompeleteUI();
 
         }
         else
@@ -501,6 +504,9 @@ public class LevelManager : MonoBehaviour
         Invoke("TimerLevelFailed", 2f);
         GangsterKillCounter = 0;
         time_UI.SetActive(false);
+        Timer = false;
+        // Ends the objective, so the run-out timer does not fail it again once the guards are reset.
+        levelObjNo = 0;
         _levelManager.levelState = LevelManager.LevelState.Failed;
 
     }
@@ -665,9 +671,8 @@ public class LevelManager : MonoBehaviour
         {
             sC.IngameMusicPlay();
         }
-        else
+        else if (sC != null)
         {
-            // This branch runs only when sC is null, so calling it throws.
             sC.StopMusicCheck();
         }
 	}

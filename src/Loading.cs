@@ -14,8 +14,11 @@ public class Loading : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // An empty SceneName from the inspector is passed straight to the loader.
-        levelName(SceneName);
+        // Keeps a load that the caller has already started; an empty SceneName waits for levelName.
+        if (async == null && SceneName != string.Empty)
+        {
+            levelName(SceneName);
+        }
     }
 
     public void levelName(string levelName)
@@ -32,6 +35,10 @@ public class Loading : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (async == null)
+        {
+            return;
+        }
         // Unity's progress stops at 0.9 until activation, so the bar never fills while the old
         // scene is still shown.
         bar.fillAmount = async.progress;

@@ -155,7 +155,8 @@ public class SkinStoreManger : MonoBehaviour
     {
         if (AdsManager.Instance)
         {
-            // The handler is added again on every buy request and removed once per callback.
+            // Removed first, so that however often Buy is pressed the handler is added only once.
+            AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
             AdsManager.Instance.OnItemPurchased += Instance_OnItemPurchased;
 
             AdsManager.Instance.PurchaseProduct("unlock_all");
@@ -176,6 +177,7 @@ public class SkinStoreManger : MonoBehaviour
             case 1:
                 if (AdsManager.Instance)
                 {
+                    AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
                     AdsManager.Instance.OnItemPurchased += Instance_OnItemPurchased;
 
                     AdsManager.Instance.PurchaseProduct("t_red");
@@ -185,6 +187,7 @@ public class SkinStoreManger : MonoBehaviour
             case 2:
                 if (AdsManager.Instance)
                 {
+                    AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
                     AdsManager.Instance.OnItemPurchased += Instance_OnItemPurchased;
 
                     AdsManager.Instance.PurchaseProduct("t_green");
@@ -222,6 +225,7 @@ public class SkinStoreManger : MonoBehaviour
             PlayerPrefs.SetInt("unlock_all", 1);
 
             HideBuyBtn();
+            UpdateUI();
         }
 
         // Removes the handler so that a later purchase event does not trigger it a second time.

@@ -239,8 +239,8 @@ public class VehicleSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// Starting a level costs one energy. With UnlimitedEnergy set, the threshold becomes 10 and no
-    /// energy is taken.
+    /// Starting a level costs one energy. With UnlimitedEnergy set, any energy will do and none is
+    /// taken.
     /// </summary>
     public void ContinueBtnClicked()
     {
@@ -253,7 +253,7 @@ public class VehicleSelection : MonoBehaviour
 
         if (PlayerPrefs.GetInt("UnlimitedEnergy") == 1)
         {
-            energyValue = 10;
+            energyValue = int.MinValue;
         }
 
         // The check is strict: with the flag off, Energy 1 may start a level, but Energy 0 may

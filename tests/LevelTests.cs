@@ -59,6 +59,10 @@ public class LevelTests
         Assert.False(Play.Shown("levelCompleteObj"));
         Assert.True(Play.Shown("GamePlayPanel"));
         Assert.Equal(LevelManager.LevelState.Default, State);
+
+        Play.Run("enter Rampage4 Player", "wait 3");
+        Assert.Equal(LevelManager.LevelState.Start, State);
+        Assert.False(Play.Shown("levelCompleteObj"));
     }
 
     [Fact]
@@ -99,8 +103,9 @@ public class LevelTests
         Play.Run("wait 2");
         Assert.True(Play.Shown("timerGameOverObj"));
         Play.Find("timerGameOverObj").SetActive(false);
-        Play.Run("wait 3");
+        Play.Run("click LevelManager GameOverOKButton", "wait 3");
         Assert.False(Play.Shown("timerGameOverObj"));
+        Assert.Equal(LevelManager.LevelState.Default, State);
     }
 
     [Fact]
@@ -119,6 +124,22 @@ public class LevelTests
         Assert.False(Play.Shown("gameOverObj"));
         Assert.False(Play.Shown("missionTarget0"));
         Assert.Equal(LevelManager.LevelState.Default, State);
+
+        Play.Run("enter checkPoint Player", "wait 1", "click LevelManager Done", "set LevelManager LevelManager civilianCounter 3", "wait 4");
+        Assert.True(Play.Shown("gameOverObj"));
+    }
+
+    [Fact]
+    public void ALevelWithoutSoundStartsAndFailsMissions()
+    {
+        Play.Start("Level");
+        System.Action level = Host.Scenes[1].build;
+        Host.Scenes.Add(("Silent", () => { level(); Host.Prefab(Play.Find("SoundController")); }));
+        Host.Load("Silent");
+        Play.Run("enter checkPoint Player", "wait 1", "click LevelManager Done");
+        Assert.False(Play.Shown("ObjectivePanel"));
+        Play.Run("set LevelManager LevelManager civilianCounter 3", "set LevelManager LevelManager playerState CarDrive", "wait 4");
+        Assert.True(Play.Shown("gameOverObj"));
     }
 
     [Fact]
@@ -214,15 +235,15 @@ public class LevelTests
     }
 
     [Fact]
-    public void TheGoalSeesVehiclesUntilAnythingLeaves()
+    public void TheGoalSeesAVehicleUntilAVehicleLeaves()
     {
         Play.Start("Level");
         CheckTrigger goal = Play.Get<CheckTrigger>("goal");
         Play.Run("enter goal Player");
         Assert.False(goal.IsVehicleReached);
-        Play.Run("enter goal Vehicle");
+        Play.Run("enter goal Vehicle", "exit goal Player");
         Assert.True(goal.IsVehicleReached);
-        Play.Run("exit goal Player");
+        Play.Run("exit goal Vehicle");
         Assert.False(goal.IsVehicleReached);
     }
 }

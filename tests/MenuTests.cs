@@ -69,14 +69,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void UnlimitedEnergyNeedsMoreThanTenAndTakesNone()
+    public void UnlimitedEnergyStartsWithAnyEnergyAndTakesNone()
     {
-        Play.Start("Main_Menu", "UnlimitedEnergy", "1", "Energy", "10");
+        Play.Start("Main_Menu", "UnlimitedEnergy", "1", "Energy", "0");
         Play.Run("click VehicleSelection ContinueBtnClicked");
-        Assert.True(Play.Shown("MsgPopUp"));
-        Play.Run("pref Energy 11", "click VehicleSelection ContinueBtnClicked");
+        Assert.False(Play.Shown("MsgPopUp"));
         Assert.True(Play.Shown("loadingPanel"));
-        Assert.Equal(11f, PlayerPrefs.GetFloat("Energy"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("Energy"));
     }
 
     [Fact]
@@ -94,6 +93,14 @@ public class MenuTests
         Assert.True(fills.Count > 2 && fills[fills.Count - 2] > fills[0]);
         Assert.NotNull(Object.FindObjectOfType<LevelManager>());
         Assert.Null(Object.FindObjectOfType<VehicleSelection>());
+
+        Play.Start("Main_Menu");
+        Loading loading = Play.Get<Loading>("loadingPanel");
+        loading.SceneName = string.Empty;
+        loading.gameObject.SetActive(true);
+        loading.levelName(1);
+        Play.Run("wait 0.1");
+        Assert.True(loading.bar.fillAmount > 0);
     }
 
     [Fact]

@@ -88,11 +88,11 @@ namespace UnityEngine
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         /// <summary>
-        /// Depth first over this object and its children, active ones only.
+        /// Depth first over this object and its children, active ones only unless includeInactive.
         /// </summary>
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            if (!activeInHierarchy)
+            if (!includeInactive && !activeInHierarchy)
             {
                 return default;
             }
@@ -103,7 +103,7 @@ namespace UnityEngine
                 {
                     break;
                 }
-                found = child.gameObject.GetComponentInChildren<T>();
+                found = child.gameObject.GetComponentInChildren<T>(includeInactive);
             }
             return found;
         }
@@ -122,7 +122,7 @@ namespace UnityEngine
         public string tag => owner.tag;
         public bool CompareTag(string tag) => owner.tag == tag;
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
     }
 
     /// <summary>
