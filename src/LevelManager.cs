@@ -484,7 +484,7 @@ public class LevelManager : MonoBehaviour
 
         healthTxt.text = playerdmg.playerHealth.ToString();
         killsTxt.text = killCounter.ToString();
-        cashTxt.text = string.Empty + Constants.GetTotalCash();
+        cashTxt.text = Constants.GetTotalCash().ToString();
     }
 
     private void SettingLevelCompeleteUI()
@@ -857,7 +857,7 @@ public class LevelManager : MonoBehaviour
 		int i = Random.Range (0, 2);
         if (policeMan != null)
         {
-            police = Instantiate(policeMan, policeManInst[i].transform.position, policeManInst[i].transform.rotation) as GameObject;
+            police = Instantiate(policeMan, policeManInst[i].transform.position, policeManInst[i].transform.rotation);
             print("Police Activate");
             _levelManager.isDead = false;
         }

@@ -149,7 +149,7 @@ public class UIManager : MonoBehaviour
             // FromSeconds(7.4) gives 00h:00m:07s; Seconds is truncated, not rounded.
             System.TimeSpan t = System.TimeSpan.FromSeconds(localtasktimer);
 
-            eachTaskTimer_txt.text = string.Empty + string.Format("{0:D2}h:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
+            eachTaskTimer_txt.text = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
 
             eachTaskTimer_txt.color = Color.green;
             // counterOfTaskDone must stay below 5, the length of TaskDescriptionList, while a
@@ -238,7 +238,7 @@ public class UIManager : MonoBehaviour
     void CurrentTaskMsg(string val)
     {
         print("index = " + counterOfTaskDone);
-        gameTotalTask_txt.text = string.Empty + val;
+        gameTotalTask_txt.text = val;
         gameTotalTask_txt.color = Color.white;
     }
 
