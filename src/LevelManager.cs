@@ -112,7 +112,7 @@ public class LevelManager : MonoBehaviour
     bool onceDrive;
     bool onceReach;
     bool onceGangster;
-    bool Timer;
+    bool isTimerRunning;
     public int levelObjNo;
     public GameObject police;
 
@@ -348,9 +348,9 @@ public class LevelManager : MonoBehaviour
             // cannot interfere with the fight.
             if (_levelManager.police != null)
             {
-                GameObject[] cars = GameObject.FindGameObjectsWithTag("Human");
-                if (cars != null)
-                    foreach (GameObject go in cars)
+                GameObject[] humans = GameObject.FindGameObjectsWithTag("Human");
+                if (humans != null)
+                    foreach (GameObject go in humans)
                     {
                         if (go.gameObject.name == "Police(Clone)")
                         {
@@ -362,7 +362,7 @@ public class LevelManager : MonoBehaviour
 
         }
 
-        if (Timer)
+        if (isTimerRunning)
         {
             timer -= Time.deltaTime;
             // The cast truncates toward zero, so 0.9 seconds left shows as 0 and a negative timer
@@ -495,7 +495,7 @@ public class LevelManager : MonoBehaviour
         GangsterKillCounter = 0;
         ref_DriveVehicle.IsReached = false;
         time_UI.SetActive(false);
-        Timer = false;
+        isTimerRunning = false;
 
     }
 
@@ -504,7 +504,7 @@ public class LevelManager : MonoBehaviour
         Invoke("TimerLevelFailed", 2f);
         GangsterKillCounter = 0;
         time_UI.SetActive(false);
-        Timer = false;
+        isTimerRunning = false;
         // Ends the objective, so the run-out timer does not fail it again once the guards are reset.
         levelObjNo = 0;
         _levelManager.levelState = LevelManager.LevelState.Failed;
@@ -651,13 +651,13 @@ public class LevelManager : MonoBehaviour
         {
             timer = 120f;
             time_UI.SetActive(true);
-            Timer = true;
+            isTimerRunning = true;
         }
         if (levelObjNo == 6 || levelObjNo == 7 || levelObjNo == 10)
         {
             timer = 60f;
             time_UI.SetActive(true);
-            Timer = true;
+            isTimerRunning = true;
         }
 
 

@@ -128,8 +128,8 @@ public class UIManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("ControlsPopUpOnceShow", 0) == 0)
         {
-            var temp = Instantiate(controlSettings);
-            temp.transform.SetParent(transform, false);
+            var popUp = Instantiate(controlSettings);
+            popUp.transform.SetParent(transform, false);
 
             PlayerPrefs.SetInt("ControlsPopUpOnceShow", 1);
         }
@@ -265,8 +265,8 @@ public class UIManager : MonoBehaviour
 
     void InstantiatePopUp(GameObject obj)
     {
-        var temp = Instantiate(obj);
-        temp.transform.SetParent(gameObject.transform, false);
+        var popUp = Instantiate(obj);
+        popUp.transform.SetParent(gameObject.transform, false);
     }
 
 

@@ -55,8 +55,8 @@ public class VehicleSelection : MonoBehaviour
 
         // Puts back the saved paint index on the current body; that index must be valid in
         // vehicleMaterialList.
-        int ran = PlayerPrefs.GetInt("SelectedVehicleColor", 0);
-        vehicleBodyList[Counter].GetComponent<MeshRenderer>().material = vehicleMaterialList[ran];
+        int savedColor = PlayerPrefs.GetInt("SelectedVehicleColor", 0);
+        vehicleBodyList[Counter].GetComponent<MeshRenderer>().material = vehicleMaterialList[savedColor];
     }
 
     void OnDisable()
